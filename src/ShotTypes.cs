@@ -1,0 +1,5 @@
+public enum ShotTypes {
+	Normal,
+	Laser,
+	Bomb
+}
