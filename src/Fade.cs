@@ -20,7 +20,7 @@ public class Fade : MonoBehaviour {
 
 	// Turns off his image at the end of the fade animation
 	void Update () {
-		if(image.color.a == 1)
+		if(image.canvasRenderer.GetAlpha() == 0)
 		{
 			image.enabled = false;
 		}

@@ -120,6 +120,8 @@ namespace UnityEngine
 			return (T)(object)components.FirstOrDefault(c => c is T);
 		}
 
+		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
+
 		public T AddComponent<T>() where T : Component, new()
 		{
 			var c = new T { gameObject = this, name = name };
