@@ -11,7 +11,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		public virtual string name { get; set; }
 		internal bool destroyed;
 
 		// Unity's null rule: a destroyed object compares equal to null.
@@ -49,7 +49,6 @@ namespace UnityEngine
 			foreach (var part in g.components.Skip(1))
 			{
 				var copy = (Component)Activator.CreateInstance(part.GetType(), true);
-				copy.name = part.name;
 				c.components.Add(copy);
 				map[part] = copy;
 			}
@@ -124,7 +123,7 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component, new()
 		{
-			var c = new T { gameObject = this, name = name };
+			var c = new T { gameObject = this };
 			components.Add(c);
 			return c;
 		}
@@ -155,6 +154,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject;
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 	}
