@@ -200,11 +200,12 @@ public static class Scene
 		return shot.gameObject;
 	}
 
-	static GameObject Barrel(string name, params float[] tipsX)
+	// The joint looks up with Vector3.left as its up, so a tip's local y lies along the screen's x.
+	static GameObject Barrel(string name, params float[] tipsAcross)
 	{
 		var barrel = Prefab(name);
-		foreach (var x in tipsX)
-			Child("Tip", barrel, new Vector3(0, x, 1)).tag = "BarrelTip";
+		foreach (var across in tipsAcross)
+			Child("Tip", barrel, new Vector3(0, across, 1)).tag = "BarrelTip";
 		return barrel;
 	}
 
