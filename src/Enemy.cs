@@ -146,19 +146,22 @@ public class Enemy : MonoBehaviour {
 		if(GetComponent<Rigidbody>() != null)
 		{
 			GetComponent<Rigidbody>().isKinematic = false;
+			// Wreckage is pushed further along its direction of travel, and the force is divided by
+			// timeScale to make up for slow motion.
+			GetComponent<Rigidbody>().AddForce(new Vector3(2000.0f / Time.timeScale * direction.x, 0.0f, 0.0f));
 		}
-		// Wreckage is pushed further along its direction of travel, and the force is divided by
-		// timeScale to make up for slow motion.
-		GetComponent<Rigidbody>().AddForce(new Vector3(2000.0f / Time.timeScale * direction.x, 0.0f, 0.0f));
 		
 		// Instantiate the explosion
 		if(airExplosion != null){
 			Instantiate(airExplosion, gameObject.transform.position, Quaternion.identity);
-			if(explosionCenter != null)
+			if(GetComponent<Rigidbody>() != null)
 			{
-				GetComponent<Rigidbody>().AddExplosionForce(explosionForce / Time.timeScale, explosionCenter.transform.position, 4.0f, 0.0f);
-			}else{
-				GetComponent<Rigidbody>().AddExplosionForce(explosionForce / Time.timeScale, gameObject.transform.position, 8.5f, 0.0f);
+				if(explosionCenter != null)
+				{
+					GetComponent<Rigidbody>().AddExplosionForce(explosionForce / Time.timeScale, explosionCenter.transform.position, 4.0f, 0.0f);
+				}else{
+					GetComponent<Rigidbody>().AddExplosionForce(explosionForce / Time.timeScale, gameObject.transform.position, 8.5f, 0.0f);
+				}
 			}
 		}
 		

@@ -75,8 +75,11 @@ public class HelicopterScript : Enemy {
 	// Kill helicopter and animate him with an explosion
 	protected override void Kill(){
 		base.Kill();
-		GetComponent<Rigidbody>().AddForceAtPosition(new Vector3(0.0f, 0.0f, 2500.0f), 
-			forcePosition.transform.position);
+		if(GetComponent<Rigidbody>() != null)
+		{
+			GetComponent<Rigidbody>().AddForceAtPosition(new Vector3(0.0f, 0.0f, 2500.0f), 
+				forcePosition.transform.position);
+		}
 	}
 	
 	

@@ -252,6 +252,12 @@ public class GameTests
 		floating.SendMessage("Delete");
 		Frames(1);
 		Assert.Equal(0, Count("FloatingCredits(Clone)"));
+		// An enemy without a Rigidbody dies with its rewards too
+		var bare = Spawn("Plane", 30, 10);
+		UnityEngine.Object.Destroy(bare.GetComponent<Rigidbody>());
+		Frames(1);
+		bare.GetComponent<Enemy>().HitPoints = 0;
+		Assert.Equal(2, LevelManager.Instance.numberOfEnemiesDestroyed);
 	}
 
 	[Fact]
