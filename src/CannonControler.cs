@@ -263,13 +263,13 @@ public class CannonControler : MonoBehaviour {
 	
 	private void Shoot(){
 		cannon.Shoot();
-		// Only special shots use up ammo.
-		if(CurrentShot.name != "NormalShot"){
-			SpecialAmmo--;
-		}
 		GetComponent<AudioSource>().PlayOneShot(CurrentShot.GetComponent<ShotBehavior>().SoundEffect);
 		
 		interval = FireRate - (CurrentShot.name == "NormalShot" ? bonusFireRate : 0);
+		// Only special shots use up ammo; the last one switches back to the default shot.
+		if(CurrentShot.name != "NormalShot"){
+			SpecialAmmo--;
+		}
 	}
 	
 	// Kill the cannon and show the postgamescreen
