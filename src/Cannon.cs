@@ -45,14 +45,14 @@ public class Cannon : MonoBehaviour {
 	}
 	public void Shoot()
 	{
-		var shot = (GameObject) Instantiate(cannonControler.CurrentShot);
+		var shot = Instantiate(cannonControler.CurrentShot);
 		shot.SendMessage("Spawn", barrelsTip[0]);
 		Instantiate(cannonControler.muzzleEffect, barrelsTip[0].transform.position, barrelsTip[0].transform.rotation);
 		// The second barrel fires only at bullet level 3 with the shot prefab named "NormalShot".
 		// barrelsTip needs a second entry then.
 		if(cannonControler.bulletLevel == 3 && cannonControler.CurrentShot.name == "NormalShot")
 		{
-			shot = (GameObject) Instantiate(cannonControler.CurrentShot);
+			shot = Instantiate(cannonControler.CurrentShot);
 			shot.SendMessage("Spawn", barrelsTip[1]);
 			Instantiate(cannonControler.muzzleEffect, barrelsTip[1].transform.position, barrelsTip[1].transform.rotation);
 		}
@@ -67,7 +67,7 @@ public class Cannon : MonoBehaviour {
 		{
 			Destroy(joint.transform.GetChild(i).gameObject);
 		}
-		var newBarrel = Instantiate(oneBarrelModel, joint.transform.position, joint.transform.rotation) as GameObject;
+		var newBarrel = Instantiate(oneBarrelModel, joint.transform.position, joint.transform.rotation);
 		newBarrel.transform.SetParent(joint.transform);
 
 		UpdateBarrelTips();
@@ -79,7 +79,7 @@ public class Cannon : MonoBehaviour {
 		{
 			Destroy(joint.transform.GetChild(i).gameObject);
 		}
-		var newBarrel = Instantiate(twoBarrelModel, joint.transform.position, joint.transform.rotation) as GameObject;
+		var newBarrel = Instantiate(twoBarrelModel, joint.transform.position, joint.transform.rotation);
 		newBarrel.transform.SetParent(joint.transform);
 
 		UpdateBarrelTips();
